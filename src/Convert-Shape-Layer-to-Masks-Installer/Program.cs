@@ -16,7 +16,7 @@ namespace Convert_Shape_Layer_to_Masks_Installer
             {
                 if (s.Contains("After Effects"))
                 {
-                    AfterEffectsVersions.Add(s.Split('\\')[s.Split('\\').Length - 1]);
+                    AfterEffectsVersions.Add(Path.GetFileName(s));
                 }
             }
             if(AfterEffectsVersions.Count == 0)
@@ -43,7 +43,7 @@ namespace Convert_Shape_Layer_to_Masks_Installer
             }
             Console.WriteLine("Downloading script...");
             WebClient webClient = new WebClient();
-            webClient.DownloadFile("https://downloads.example/scripts/convert-shape-layer-to-masks.jsx", @"C:\Program Files\Adobe\" + installedLocation + @"\Support Files\Scripts\Convert Shape Layer to Masks.jsx");
+            webClient.DownloadFile(Environment.GetEnvironmentVariable("SCRIPT_URL") ?? "https://downloads.example/scripts/convert-shape-layer-to-masks.jsx", Path.Combine(@"C:\Program Files\Adobe", installedLocation, "Support Files", "Scripts", "Convert Shape Layer to Masks.jsx"));
             Console.WriteLine("Successfully installed! Access the script in File > Scripts. You may need to restart After Effects.");
             Console.ReadKey(true);
         }
