@@ -1,1 +1,1 @@
-// Stand-in for the script the maker's server serves; placeholder only.
+// Stand-in for the script the maker's server serves.
