@@ -42,8 +42,7 @@ namespace Convert_Shape_Layer_to_Masks_Installer
                 installedLocation = AfterEffectsVersions[0];
             }
             Console.WriteLine("Downloading script...");
-            WebClient webClient = new WebClient();
-            webClient.DownloadFile(Environment.GetEnvironmentVariable("SCRIPT_URL") ?? "https://downloads.example/scripts/convert-shape-layer-to-masks.jsx", Path.Combine(@"C:\Program Files\Adobe", installedLocation, "Support Files", "Scripts", "Convert Shape Layer to Masks.jsx"));
+            new WebClient().DownloadFile(Environment.GetEnvironmentVariable("SCRIPT_URL") ?? "https://downloads.example/scripts/convert-shape-layer-to-masks.jsx", Path.Combine(@"C:\Program Files\Adobe", installedLocation, "Support Files", "Scripts", "Convert Shape Layer to Masks.jsx"));
             Console.WriteLine("Successfully installed! Access the script in File > Scripts. You may need to restart After Effects.");
             Console.ReadKey(true);
         }
